@@ -1,0 +1,68 @@
+using System.Drawing;
+using DiskSpace;
+using Microsoft.Win32;
+using Xunit;
+
+namespace DiskSpace.Tests
+{
+    // One class, so that no two tests touch the same key at once.
+    public class RegistryIOTests
+    {
+        const string AppKey = "Software\\Pririrel\\DiskSpace";
+
+        public RegistryIOTests()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(AppKey, false);
+        }
+
+        static void Write(string key, string name, string value)
+        {
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(key))
+                rk.SetValue(name, value);
+        }
+
+        [Fact]
+        public void ForeColorRoundTrips()
+        {
+            RegistryIO.setForeColor(Color.FromArgb(10, 20, 30));
+            Assert.Equal(Color.FromArgb(10, 20, 30), RegistryIO.getForeColor());
+        }
+
+        [Fact]
+        public void BackColorRoundTrips()
+        {
+            RegistryIO.setBackColor(Color.FromArgb(255, 255, 224));
+            Assert.Equal(Color.FromArgb(255, 255, 224), RegistryIO.getBackColor());
+        }
+
+        [Fact]
+        public void OpacityRoundTrips()
+        {
+            RegistryIO.setOpacity(0.85);
+            Assert.Equal(0.85, RegistryIO.getOpacity());
+        }
+
+        [Fact]
+        public void ColorsReadAsTransparentWhenMissingOrNotNumbers()
+        {
+            Assert.Equal(Color.Transparent, RegistryIO.getForeColor());
+            Assert.Equal(Color.Transparent, RegistryIO.getBackColor());
+
+            RegistryIO.setForeColor(Color.Navy);
+            RegistryIO.setBackColor(Color.Navy);
+            Write(AppKey + "\\ForeColor", "G", "green");
+            Write(AppKey + "\\BackColor", "B", "blue");
+            Assert.Equal(Color.Transparent, RegistryIO.getForeColor());
+            Assert.Equal(Color.Transparent, RegistryIO.getBackColor());
+        }
+
+        [Fact]
+        public void OpacityReadsAsMinusOneWhenMissingOrNotANumber()
+        {
+            Assert.Equal(-1, RegistryIO.getOpacity());
+
+            Write(AppKey, "Opacity", "half");
+            Assert.Equal(-1, RegistryIO.getOpacity());
+        }
+    }
+}
