@@ -91,9 +91,7 @@ namespace DiskSpace
             string b = (string)rk.GetValue("Bold");
             string i = (string)rk.GetValue("Italic");
             string s = (string)rk.GetValue("Size");
-            // Registry value names are case-insensitive, so this reads the value written as
-            // "Strikeout".
-            string st = (string)rk.GetValue("StrikeOut");
+            string st = (string)rk.GetValue("Strikeout");
             string u = (string)rk.GetValue("Underline");
             // If any single value is missing, no font is returned at all rather than a partly
             // defaulted one.

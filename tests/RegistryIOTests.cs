@@ -22,6 +22,38 @@ namespace DiskSpace.Tests
         }
 
         [Fact]
+        public void ForeFontRoundTripsWithCombinedStyle()
+        {
+            FontStyle style = FontStyle.Bold | FontStyle.Italic | FontStyle.Strikeout;
+            RegistryIO.setForeFont(new Font("DejaVu Serif", 13.5f, style));
+            Font font = RegistryIO.getForeFont();
+            Assert.NotNull(font);
+            Assert.Equal("DejaVu Serif", font.Name);
+            Assert.Equal(13.5f, font.Size);
+            Assert.Equal(style, font.Style);
+        }
+
+        [Fact]
+        public void ForeFontIsNullWhenIncompleteOrUnparsableAndOnlyTrueSetsAFlag()
+        {
+            const string FontKey = AppKey + "\\ForeFont";
+            Assert.Null(RegistryIO.getForeFont());
+
+            RegistryIO.setForeFont(new Font("DejaVu Sans", 12f));
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(FontKey, true))
+                rk.DeleteValue("Italic");
+            Assert.Null(RegistryIO.getForeFont());
+
+            RegistryIO.setForeFont(new Font("DejaVu Sans", 12f));
+            Write(FontKey, "Size", "large");
+            Assert.Null(RegistryIO.getForeFont());
+
+            RegistryIO.setForeFont(new Font("DejaVu Sans", 12f, FontStyle.Underline));
+            Write(FontKey, "Bold", "true");
+            Assert.Equal(FontStyle.Underline, RegistryIO.getForeFont().Style);
+        }
+
+        [Fact]
         public void ForeColorRoundTrips()
         {
             RegistryIO.setForeColor(Color.FromArgb(10, 20, 30));
