@@ -30,6 +30,7 @@ namespace DiskSpace
             rk.SetValue("Size", font.Size.ToString());
             rk.SetValue("Strikeout", (font.Strikeout == true ? "True" : "False"));
             rk.SetValue("Underline", (font.Underline == true ? "True" : "False"));
+            rk.Close();
         }
 
         public static void setForeColor(Color color)
@@ -39,6 +40,7 @@ namespace DiskSpace
             rk.SetValue("R", color.R.ToString());
             rk.SetValue("G", color.G.ToString());
             rk.SetValue("B", color.B.ToString());
+            rk.Close();
         }
 
         public static void setBackColor(Color color)
@@ -48,6 +50,7 @@ namespace DiskSpace
             rk.SetValue("R", color.R.ToString());
             rk.SetValue("G", color.G.ToString());
             rk.SetValue("B", color.B.ToString());
+            rk.Close();
         }
 
         public static void setOpacity(double opacity)
@@ -57,6 +60,7 @@ namespace DiskSpace
             RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Pririrel\\DiskSpace", true);
             if (rk == null) rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Pririrel\\DiskSpace");
             rk.SetValue("Opacity", opacity.ToString());
+            rk.Close();
         }
 
         /// <summary>
@@ -68,6 +72,7 @@ namespace DiskSpace
             RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Pririrel\\DiskSpace");
             if (rk == null) return -1;
             string s = (string)rk.GetValue("Opacity");
+            rk.Close();
             if (s == null) return -1;
             double b;
             try
@@ -93,6 +98,7 @@ namespace DiskSpace
             string s = (string)rk.GetValue("Size");
             string st = (string)rk.GetValue("Strikeout");
             string u = (string)rk.GetValue("Underline");
+            rk.Close();
             // If any single value is missing, no font is returned at all rather than a partly
             // defaulted one.
             if (fname == null || b == null || i == null || s == null || st == null || u == null) return null;
@@ -131,6 +137,7 @@ namespace DiskSpace
             string rs = (string)rk.GetValue("R");
             string gs = (string)rk.GetValue("G");
             string bs = (string)rk.GetValue("B");
+            rk.Close();
             int r, g, b;
             try
             {
@@ -155,6 +162,7 @@ namespace DiskSpace
             string rs = (string)rk.GetValue("R");
             string gs = (string)rk.GetValue("G");
             string bs = (string)rk.GetValue("B");
+            rk.Close();
             int r, g, b;
             try
             {

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.IO;
 using DiskSpace;
 using Microsoft.Win32;
 using Xunit;
@@ -21,11 +23,20 @@ namespace DiskSpace.Tests
                 rk.SetValue(name, value);
         }
 
+        // Mono writes a key's values to its values.xml when the key is closed.
+        static bool OnDisk(string key)
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),
+                ".mono/registry/CurrentUser", key.ToLowerInvariant().Replace('\\', '/'));
+            return File.Exists(Path.Combine(dir, "values.xml"));
+        }
+
         [Fact]
         public void ForeFontRoundTripsWithCombinedStyle()
         {
             FontStyle style = FontStyle.Bold | FontStyle.Italic | FontStyle.Strikeout;
             RegistryIO.setForeFont(new Font("DejaVu Serif", 13.5f, style));
+            Assert.True(OnDisk(AppKey + "\\ForeFont"));
             Font font = RegistryIO.getForeFont();
             Assert.NotNull(font);
             Assert.Equal("DejaVu Serif", font.Name);
@@ -57,6 +68,7 @@ namespace DiskSpace.Tests
         public void ForeColorRoundTrips()
         {
             RegistryIO.setForeColor(Color.FromArgb(10, 20, 30));
+            Assert.True(OnDisk(AppKey + "\\ForeColor"));
             Assert.Equal(Color.FromArgb(10, 20, 30), RegistryIO.getForeColor());
         }
 
@@ -64,6 +76,7 @@ namespace DiskSpace.Tests
         public void BackColorRoundTrips()
         {
             RegistryIO.setBackColor(Color.FromArgb(255, 255, 224));
+            Assert.True(OnDisk(AppKey + "\\BackColor"));
             Assert.Equal(Color.FromArgb(255, 255, 224), RegistryIO.getBackColor());
         }
 
@@ -71,6 +84,7 @@ namespace DiskSpace.Tests
         public void OpacityRoundTrips()
         {
             RegistryIO.setOpacity(0.85);
+            Assert.True(OnDisk(AppKey));
             Assert.Equal(0.85, RegistryIO.getOpacity());
         }
 
