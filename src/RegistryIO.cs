@@ -117,12 +117,12 @@ namespace DiskSpace
                 return null;
             }
             // Regular is zero, so OR-ing the flags builds combinations such as Bold|Underline.
-            FontStyle fstlye = FontStyle.Regular;
-            if (fb) fstlye |= FontStyle.Bold;
-            if (fi) fstlye |= FontStyle.Italic;
-            if (fst) fstlye |= FontStyle.Strikeout;
-            if (fu) fstlye |= FontStyle.Underline;
-            Font f = new Font(fname, fs, fstlye);
+            FontStyle fstyle = FontStyle.Regular;
+            if (fb) fstyle |= FontStyle.Bold;
+            if (fi) fstyle |= FontStyle.Italic;
+            if (fst) fstyle |= FontStyle.Strikeout;
+            if (fu) fstyle |= FontStyle.Underline;
+            Font f = new Font(fname, fs, fstyle);
             return f;
         }
 
