@@ -74,16 +74,16 @@ namespace DiskSpace
             string s = (string)rk.GetValue("Opacity");
             rk.Close();
             if (s == null) return -1;
-            double b;
+            double opacity;
             try
             {
-                b = Convert.ToDouble(s);
+                opacity = Convert.ToDouble(s);
             }
             catch (Exception)
             {   
                 return -1;
             }
-            return b;
+            return opacity;
         }
 
 
