@@ -122,8 +122,7 @@ namespace DiskSpace
             if (fi) fstyle |= FontStyle.Italic;
             if (fst) fstyle |= FontStyle.Strikeout;
             if (fu) fstyle |= FontStyle.Underline;
-            Font f = new Font(fname, fs, fstyle);
-            return f;
+            return new Font(fname, fs, fstyle);
         }
 
         /// <summary>
